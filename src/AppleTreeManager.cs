@@ -173,8 +173,8 @@ public class AppleTreeManager : MonoBehaviour {
 		// Destroyed after two seconds so the zoom and effect can play first.
 		Destroy(Such, 2);
 		Such.transform.rotation = Quaternion.Euler(Vector3.zero);
-		MonoSingleton<EbookInterface>.inst.manager_Result._11_such[4].SetActive(true);
-		MonoSingleton<EbookInterface>.inst.manager_Result._11_score++;
+		MonoSingleton<EbookInterface>.inst.manager_Result.SuchObjects[4].SetActive(true);
+		MonoSingleton<EbookInterface>.inst.manager_Result.PointCount++;
 		// Persists the find; OnEnable reads this key to remove the collectible next time.
 		PlayerPrefs.SetInt("Such_5",1);
 	}

@@ -121,8 +121,8 @@ public class EyeController : MonoBehaviour
 		Such.transform.rotation = Quaternion.Euler( Vector3.zero );
 		
 		// Index 8 pairs with the "Such_9" key below; changing one needs the other.
-		EbookInterface.inst.manager_Result._11_such[ 8 ].SetActive( true );
-		EbookInterface.inst.manager_Result._11_score ++;
+		EbookInterface.inst.manager_Result.SuchObjects[ 8 ].SetActive( true );
+		EbookInterface.inst.manager_Result.PointCount ++;
 		PlayerPrefs.SetInt( "Such_9", 1 );
 	}
 	

@@ -164,8 +164,8 @@ public class GrapeManager : MonoBehaviour {
 		EffectObject.SetActive(true);
 		Destroy(Such, 2);
 		Such.transform.rotation = Quaternion.Euler(Vector3.zero);
-		MonoSingleton<EbookInterface>.inst.manager_Result._11_such[5].SetActive(true);
-		MonoSingleton<EbookInterface>.inst.manager_Result._11_score++;
+		MonoSingleton<EbookInterface>.inst.manager_Result.SuchObjects[5].SetActive(true);
+		MonoSingleton<EbookInterface>.inst.manager_Result.PointCount++;
 		PlayerPrefs.SetInt("Such_6",1);
 	}
 }

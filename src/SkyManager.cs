@@ -102,8 +102,8 @@ public class SkyManager : MonoBehaviour {
 		EffectObject.SetActive(true);
 		Destroy(Such, 2);
 		Such.transform.rotation = Quaternion.Euler(Vector3.zero);
-		MonoSingleton<EbookInterface>.inst.manager_Result._11_such[6].SetActive(true);
-		MonoSingleton<EbookInterface>.inst.manager_Result._11_score++;
+		MonoSingleton<EbookInterface>.inst.manager_Result.SuchObjects[6].SetActive(true);
+		MonoSingleton<EbookInterface>.inst.manager_Result.PointCount++;
 		PlayerPrefs.SetInt("Such_7",1);
 		
 		// Done after collecting so the sky starts again from object 0.

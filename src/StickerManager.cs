@@ -210,7 +210,7 @@ public class StickerManager : MonoBehaviour
 									audio.clip = eat_del;
 									audio.Play();
 									Destroy( mouseTarget.gameObject );
-									Del_object.GetComponent<tk2dAnimatedSprite>().Play( "play" );
+									Del_object.GetComponent<tk2dSpriteAnimator>().Play( "play" );
 								}
 							}
 						}

@@ -227,8 +227,8 @@ public class StrawberryManager : MonoBehaviour {
 		EffectObject.SetActive(true);
 		Destroy(Such, 2);
 		Such.transform.rotation = Quaternion.Euler(Vector3.zero);
-		MonoSingleton<EbookInterface>.inst.manager_Result._11_such[7].SetActive(true);
-		MonoSingleton<EbookInterface>.inst.manager_Result._11_score++;
+		MonoSingleton<EbookInterface>.inst.manager_Result.SuchObjects[7].SetActive(true);
+		MonoSingleton<EbookInterface>.inst.manager_Result.PointCount++;
 		PlayerPrefs.SetInt("Such_8",1);
 	}
 	
