@@ -29,7 +29,7 @@ namespace UnityEngine
 		/// <summary>Empties the world: objects, PlayerPrefs, time, input, levels and the Random seed.</summary>
 		public static void Reset( int seed = 1 )
 		{
-			foreach( GameObject go in objects.ToArray() ) go.destroyed = true;
+			foreach( GameObject go in objects.ToArray() ) go.Remove( false );
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); loads.Clear(); touching.Clear();
 			Levels.Clear();
 			time = 0; frame = 0;

@@ -182,10 +182,10 @@ namespace UnityEngine
 			return copy;
 		}
 
-		internal void Remove()
+		internal void Remove( bool callbacks = true )
 		{
 			if( destroyed ) return;
-			if( activeInHierarchy ) Propagate( false );
+			if( callbacks && activeInHierarchy ) Propagate( false );
 			MarkDestroyed();
 			if( (object)transform.parentTransform != null ) transform.parentTransform.children.Remove( transform );
 		}
