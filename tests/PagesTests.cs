@@ -1,0 +1,216 @@
+using UnityEngine;
+using Xunit;
+using static Scenes;
+
+public class PagesTests : World
+{
+	/// <summary>The Story opened at page index `index`, whose objects the test builds before the first frame.</summary>
+	static GameObject Page( int index ) { return Story( index ).go_Scene[ index ]; }
+
+	static void Start() { Activate(); Host.Frames( 1 ); }
+
+	// J9: the item shows after all six cookies; the bowl refills only then.
+	[Fact]
+	public void Page1CookiesShowTheItemAndTheBowlRefillsOnlyWhenAllAreEaten()
+	{
+		PlayerPrefs.SetString( "PuzzleImage", "_1_frame7" );
+		Stage1Manager page = Story().go_Scene[ 0 ].GetComponent<Stage1Manager>();
+		Host.Frames( 1 );
+		Assert.Equal( Id( "_1_frame7" ), page.PuzzleFrame.spriteId );
+		for( int i = 0; i < 5; i++ ) Tap( page.Cookie[ i ] );
+		Assert.False( page.Such.activeSelf );
+		Assert.False( page.Cookie[ 0 ].gameObject.activeSelf );
+		Host.Tap( -10, -10 );
+		Assert.False( page.Cookie[ 0 ].gameObject.activeSelf );
+		Tap( page.Cookie[ 5 ] );
+		Assert.True( page.Such.activeSelf );
+		Host.Tap( -10, -10 );
+		Assert.All( page.Cookie, c => Assert.True( c.gameObject.activeSelf ) );
+		Assert.Equal( "bowl", ( (AudioSource)Field( page, "CookieSource" ) ).clip.name );
+	}
+
+	// J9: the eye brings the bug out, three taps send it back, and its eye blinks while it hides.
+	[Fact]
+	public void Page1BugComesOutOnTheEyeAndHidesAfterThreeTaps()
+	{
+		Stage1Manager page = Story().go_Scene[ 0 ].GetComponent<Stage1Manager>();
+		Host.Frames( 1 );
+		Tap( page.BugEye );
+		Assert.True( page.Bug.renderer.enabled );
+		Assert.False( page.BugEye.activeSelf );
+		Host.Seconds( 0.6f );
+		Assert.Equal( -7f, page.Bug.transform.position.x, 3 );
+		Tap( page.Bug );
+		Tap( page.Bug );
+		Assert.True( page.Bug.renderer.enabled );
+		Tap( page.Bug );
+		Assert.False( page.Bug.renderer.enabled );
+		Assert.Equal( 20f, page.Bug.transform.position.x, 3 );
+		Host.Seconds( 2.1f );
+		Assert.False( page.BugEye.activeSelf );
+		Host.Seconds( 0.2f );
+		Assert.True( page.BugEye.activeSelf );
+	}
+
+	// J10
+	[Fact]
+	public void Page2ItemDriftsTheBusSoundsOnceAndTheCloudSwaps()
+	{
+		GameObject p = Page( 1 );
+		Stage2Manager page = p.AddComponent<Stage2Manager>();
+		page.Such = Button( "Such", 0, 10, p, p, "Btn_Such", false ).gameObject;
+		page.EE = Obj( "EE", 0, 0, p, false );
+		page.SuchOn = Button( "SuchOn", -20, 10, p, p, "Btn_SuchOn" ).gameObject;
+		page.Bus = Obj( "Bus", 0, -10, p );
+		Audio( page.Bus, Clip( "bus", 5 ) );
+		tk2dButton cloud = Button( "Cloud", 20, 10, p );
+		cloud.gameObject.AddComponent<Cloud>();
+		cloud.targetObject = cloud.gameObject;
+		cloud.messageName = "Btn_Cloud";
+		tk2dSprite sky = cloud.gameObject.AddComponent<tk2dSprite>();
+		Start();
+		Tap( page.SuchOn );
+		Assert.True( page.Such.activeSelf );
+		Host.Seconds( 0.3f );
+		Assert.NotEqual( 0f, page.Such.transform.position.x );
+		page.Bus.transform.position = new Vector3( 40.5f, 0, 0 );
+		Host.Frames( 1 );
+		Assert.True( page.Bus.audio.isPlaying );
+		page.Bus.audio.Stop();
+		page.Bus.transform.position = new Vector3( 42f, 0, 0 );
+		Host.Frames( 1 );
+		Assert.False( page.Bus.audio.isPlaying );
+		Tap( cloud );
+		Assert.Equal( Id( "2_cloud1" ), sky.spriteId );
+		Tap( cloud );
+		Assert.Contains( sky.spriteId, new[] { Id( "0" ), Id( "1" ), Id( "2" ), Id( "3" ), Id( "4" ) } );
+		Assert.Equal( 10f, cloud.GetComponent<BoxCollider>().size.x );
+		GameObject suchOn = page.SuchOn;
+		Find( page.Such, 2 );
+		Assert.True( suchOn == null );
+	}
+
+	// J11
+	[Fact]
+	public void Page3DoorOpensWithTheItemAndCloses()
+	{
+		GameObject p = Page( 2 );
+		Stage3Manager page = p.AddComponent<Stage3Manager>();
+		page.Such = Button( "Such", 0, 10, p, p, "Btn_Such", false ).gameObject;
+		page.EE = Obj( "EE", 0, 0, p, false );
+		page.Door = new[] { Button( "Closed", 10, 0, p, p, "Btn_Door" ).gameObject, Button( "Open", 10, 0, p, p, "Btn_Door", false ).gameObject };
+		page.DoorSound = Clip( "door" );
+		Start();
+		Tap( page.Door[ 0 ] );
+		Assert.True( page.Door[ 1 ].activeSelf && page.Such.activeSelf && page.audio.isPlaying );
+		Assert.False( page.Door[ 0 ].activeSelf );
+		Tap( page.Door[ 1 ] );
+		Assert.True( page.Door[ 0 ].activeSelf && page.Such.activeSelf );
+		Assert.False( page.Door[ 1 ].activeSelf );
+		Find( page.Such, 3 );
+	}
+
+	// J12
+	[Fact]
+	public void Page4CloudShowsTheItemAndTheMountainFollowsItsPlace()
+	{
+		GameObject p = Page( 3 );
+		Stage4Manager page = p.AddComponent<Stage4Manager>();
+		Audio( p, Clip( "mountain" ) );
+		page.Such = Button( "Such", 0, 10, p, p, "Btn_Such", false ).gameObject;
+		page.EE = Obj( "EE", 0, 0, p, false );
+		page.Cloud = Button( "Cloud", 10, 0, p, p, "Btn_Cloud" ).gameObject;
+		page.Cloud.AddComponent<Renderer>();
+		page.Mountain = Sprite( "Mountain", 0, 0, p );
+		Start();
+		Tap( page.Cloud );
+		Host.Frames( 1 );
+		Assert.True( page.Such.activeSelf );
+		Assert.False( page.Cloud.GetComponent<BoxCollider>().enabled || page.Cloud.renderer.enabled );
+		page.Mountain.transform.position = new Vector3( 20, 3, 0 );
+		Host.Frames( 1 );
+		Assert.Equal( Id( "4_mountain2" ), page.Mountain.spriteId );
+		Assert.True( p.audio.isPlaying );
+		page.Mountain.transform.position = new Vector3( -20, 8, 0 );
+		Host.Frames( 1 );
+		Assert.Equal( Id( "4_mountain1" ), page.Mountain.spriteId );
+		Find( page.Such, 4 );
+		Assert.True( page.Cloud.GetComponent<BoxCollider>().enabled && page.Cloud.renderer.enabled );
+	}
+
+	static AppleTreeManager Page5()
+	{
+		GameObject p = Page( 4 );
+		AppleTreeManager page = p.AddComponent<AppleTreeManager>();
+		Audio( p );
+		page.Such = Button( "Such", 0, 10, p, p, "Btn_Such", false ).gameObject;
+		page.EffectObject = Obj( "Effect", 0, 0, p, false );
+		page.Eyes = Obj( "Eyes", -20, 10, p ).transform;
+		page.Tree_Apple = new tk2dButton[ 4 ];
+		page.Tree_Apple1 = new tk2dButton[ 4 ];
+		for( int i = 0; i < 4; i++ )
+		{
+			page.Tree_Apple[ i ] = Button( "" + i, -10 + 5 * i, 0, p, null, "", i != 1 );
+			page.Tree_Apple1[ i ] = Button( "" + i, -10 + 5 * i, 0, p, null, "", i == 1 );
+		}
+		page.Baguni_Apple = new[] { Obj( "B0", 0, -10, p, false ), Obj( "B1", 2, -10, p, false ), Obj( "B2", 4, -10, p, false ) };
+		Button( "Basket", 10, -10, p, p, "Btn_baguni" );
+		page.Worm = Obj( "Worm", 0, 0, p, false ).AddComponent<tk2dSpriteAnimator>();
+		page.Sound = Clips( "apple", 4 );
+		Start();
+		return page;
+	}
+
+	// J13: three taps fill the basket; the basket flings them, resets and shows the item.
+	[Fact]
+	public void Page5BasketFlingsAfterExactlyThreeTaps()
+	{
+		AppleTreeManager page = Page5();
+		Tap( page.Tree_Apple[ 0 ] );
+		Tap( page.Tree_Apple[ 2 ] );
+		Tap( page.Tree_Apple[ 3 ] );
+		Assert.All( page.Baguni_Apple, a => Assert.True( a.activeSelf ) );
+		Host.Tap( 10, -10 );
+		Host.Seconds( 0.5f );
+		Assert.True( page.Baguni_Apple[ 2 ].transform.position.y > 0 );
+		Host.Seconds( 0.5f );
+		Assert.True( page.Such.activeSelf );
+		Assert.All( page.Baguni_Apple, a => Assert.False( a.activeSelf ) );
+		Assert.Equal( new Vector3( 4, -10, 0 ), page.Baguni_Apple[ 2 ].transform.position );
+		int other = System.Array.FindIndex( page.Tree_Apple1, a => a.gameObject.activeSelf );
+		Assert.InRange( other, 0, 2 );
+		Assert.False( page.Tree_Apple[ other ].gameObject.activeSelf );
+		Find( page.Such, 5 );
+	}
+
+	[Fact]
+	public void Page5BasketMissesOnTwoTapsAndFourTaps()
+	{
+		AppleTreeManager page = Page5();
+		Tap( page.Tree_Apple[ 0 ] );
+		Tap( page.Tree_Apple1[ 1 ] );
+		Host.Tap( 10, -10 );
+		Assert.Equal( "apple3", page.audio.clip.name );
+		Tap( page.Tree_Apple[ 2 ] );
+		Tap( page.Tree_Apple[ 3 ] );
+		Host.Tap( 10, -10 );
+		Host.Seconds( 1 );
+		Assert.Equal( "apple3", page.audio.clip.name );
+		Assert.False( page.Such.activeSelf );
+		Assert.True( page.Baguni_Apple[ 0 ].activeSelf );
+	}
+
+	// J13: the eyes lean toward the touch and snap back; the worm comes out after 3 s.
+	[Fact]
+	public void Page5EyesFollowTheTouchAndTheWormComesOut()
+	{
+		AppleTreeManager page = Page5();
+		Host.Press( 30, 10 );
+		Assert.True( page.Eyes.position.x > -20 && page.Eyes.position.y == 10 );
+		Host.Release();
+		Assert.Equal( new Vector3( -20, 10, 0 ), page.Eyes.position );
+		Assert.False( page.Worm.gameObject.activeSelf );
+		Host.Seconds( 3 );
+		Assert.True( page.Worm.gameObject.activeSelf );
+	}
+}
