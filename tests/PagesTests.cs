@@ -9,6 +9,13 @@ public class PagesTests : World
 
 	static void Start() { Activate(); Host.Frames( 1 ); }
 
+	static void Path( GameObject page, string name, params Vector3[] nodes )
+	{
+		iTweenPath path = Obj( name, 0, 0, page ).AddComponent<iTweenPath>();
+		path.pathName = name;
+		path.nodes = nodes;
+	}
+
 	// J9: the item shows after all six cookies; the bowl refills only then.
 	[Fact]
 	public void Page1CookiesShowTheItemAndTheBowlRefillsOnlyWhenAllAreEaten()
@@ -212,5 +219,181 @@ public class PagesTests : World
 		Assert.False( page.Worm.gameObject.activeSelf );
 		Host.Seconds( 3 );
 		Assert.True( page.Worm.gameObject.activeSelf );
+	}
+
+	// J14: a grape goes and its close-up zooms for a second; each bunch refills at its exact count.
+	[Fact]
+	public void Page6GrapesAreEatenAndRefilled()
+	{
+		GameObject p = Page( 5 );
+		GrapeManager page = p.AddComponent<GrapeManager>();
+		page.Such = Button( "Such", 0, 10, p, p, "Btn_Such" ).gameObject;
+		page.EffectObject = Obj( "Effect", 0, 0, p, false );
+		page.Grape1 = new tk2dButton[ 12 ];
+		page.Grape2 = new tk2dButton[ 11 ];
+		for( int i = 0; i < 23; i++ )
+		{
+			tk2dButton g = Button( "g" + i, -30 + 4 * ( i % 12 ), i < 12 ? 0 : -10, p );
+			g.gameObject.AddComponent<tk2dSprite>().spriteId = Id( "6_grape" + ( 1 + i % 3 ) );
+			if( i < 12 ) page.Grape1[ i ] = g; else page.Grape2[ i - 12 ] = g;
+		}
+		page.EatGrape = Sprite( "EatGrape", 0, 20, p, false );
+		page.EatEffect = Obj( "EatEffect", 0, 20, p, false );
+		page.Eat_grape = Clip( "eat" );
+		page.tinkle = Clip( "tinkle" );
+		Button( "Refill1", 20, 10, p, p, "SetGrape1" );
+		Button( "Refill2", 25, 10, p, p, "SetGrape2" );
+		Start();
+		Tap( page.Grape1[ 0 ] );
+		Assert.False( page.Grape1[ 0 ].gameObject.activeSelf );
+		Assert.True( page.EatGrape.gameObject.activeSelf && page.EatEffect.activeSelf );
+		Assert.Equal( Id( "6_grape1" ), page.EatGrape.spriteId );
+		Host.Seconds( 1.1f );
+		Assert.False( page.EatGrape.gameObject.activeSelf || page.EatEffect.activeSelf );
+		Host.Tap( 20, 10 );
+		Assert.False( page.Grape1[ 0 ].gameObject.activeSelf );
+		for( int i = 1; i < 12; i++ ) Tap( page.Grape1[ i ] );
+		foreach( tk2dButton g in page.Grape2 ) Tap( g );
+		Host.Tap( 20, 10 );
+		Host.Tap( 25, 10 );
+		Assert.All( page.Grape1, g => Assert.True( g.gameObject.activeSelf ) );
+		Assert.All( page.Grape2, g => Assert.True( g.gameObject.activeSelf ) );
+		Assert.Equal( "tinkle", ( (AudioSource)Field( page, "SoundSource" ) ).clip.name );
+		Find( page.Such, 6 );
+	}
+
+	// J15: each sky object flies off and the next comes in; after the last the item shows, once.
+	[Fact]
+	public void Page7SkyObjectsCycleToTheItemOnce()
+	{
+		GameObject p = Page( 6 );
+		SkyManager page = p.AddComponent<SkyManager>();
+		page.Such = Button( "Such", 0, -10, p, p, "Btn_Such", false ).gameObject;
+		page.EffectObject = Obj( "Effect", 0, 0, p, false );
+		page.SkyObj = new tk2dButton[ 4 ];
+		for( int i = 0; i < 4; i++ ) page.SkyObj[ i ] = Button( "" + i, 0, 10, p, null, "", i == 0 );
+		Start();
+		for( int i = 0; i < 4; i++ )
+		{
+			Host.Tap( 0, 10 );
+			Host.Seconds( 0.6f );
+			Assert.NotEqual( 10f, page.SkyObj[ i ].transform.position.y );
+			if( i < 3 ) Assert.True( page.SkyObj[ i + 1 ].gameObject.activeSelf );
+		}
+		Assert.True( page.Such.activeSelf );
+		Find( page.Such, 7 );
+		Assert.Equal( new Vector3( 0, 10, 0 ), page.SkyObj[ 0 ].transform.position );
+		Assert.False( page.SkyObj[ 3 ].gameObject.activeSelf );
+		for( int i = 0; i < 4; i++ ) { Host.Tap( 0, 10 ); Host.Seconds( 0.6f ); }
+		Assert.Equal( new Vector3( 0, 10, 0 ), page.SkyObj[ 0 ].transform.position );
+	}
+
+	// J16: one berry set at a time, picked then eaten; the grass goes and comes back; Navi follows its path home.
+	[Fact]
+	public void Page8BerriesGrassNaviAndCow()
+	{
+		GameObject p = Page( 7 );
+		StrawberryManager page = p.AddComponent<StrawberryManager>();
+		page.Such = Button( "Such", 0, 10, p, p, "Btn_Such", false ).gameObject;
+		page.EffectObject = Obj( "Effect", 0, 0, p, false );
+		page.CowW = Button( "CowW", 20, 10, p, p, "Btn_CowW" ).gameObject;
+		page.Pingle = Obj( "Pingle", 0, 0, p );
+		page.Grass = Button( "Grass", -20, -14, p, p, "Btn_Grass" ).gameObject;
+		page.Navi = Button( "Navi", 30, 0, p, p, "Btn_Navi" ).gameObject;
+		Path( p, "navi", new Vector3( 30, 0, 0 ), new Vector3( 30, 20, 0 ) );
+		GameObject[][] sets = new GameObject[ 3 ][];
+		for( int s = 0; s < 3; s++ )
+		{
+			sets[ s ] = new[] { Obj( "B" + s, -30 + 10 * s, 10, p ), Obj( "L" + s, 0, 0, p ), Obj( "S" + s, 0, 0, p ) };
+			Button( "Berry" + s, -30 + 10 * s, -5, p, p, "Btn_Berry" + ( s + 1 ) );
+		}
+		page.Strawberry1 = sets[ 0 ]; page.Strawberry2 = sets[ 1 ]; page.Strawberry3 = sets[ 2 ];
+		page.StrawSound = Clips( "straw", 3 );
+		page.CowWSound = Clip( "cow" );
+		Start();
+		Host.Tap( -30, -5 );
+		Assert.Equal( new Vector3( 5, -2, 8 ), sets[ 0 ][ 0 ].transform.position );
+		Host.Tap( -20, -5 );
+		Assert.Equal( new Vector3( -20, 10, 0 ), sets[ 1 ][ 0 ].transform.position );
+		Host.Tap( -30, -5 );
+		Host.Seconds( 1.1f );
+		Assert.False( sets[ 0 ][ 0 ].activeSelf );
+		Host.Tap( -20, -5 );
+		Assert.Equal( new Vector3( 5, -2, 8 ), sets[ 1 ][ 0 ].transform.position );
+
+		Tap( page.Grass );
+		Host.Seconds( 0.6f );
+		Assert.Equal( new Vector3( 20, -14, 0 ), page.Grass.transform.position );
+		Tap( page.Grass );
+		Host.Seconds( 0.6f );
+		Assert.Equal( new Vector3( -20, -14, 0 ), page.Grass.transform.position );
+
+		Tap( page.Navi );
+		Host.Seconds( 2.5f );
+		Assert.Equal( 30f, page.Navi.transform.position.x, 3 );
+		Assert.True( page.Navi.transform.position.y > 5 );
+		Host.Seconds( 2.6f );
+		Assert.Equal( new Vector3( 30, 0, 0 ), page.Navi.transform.position );
+		Assert.Null( page.Navi.GetComponent<iTween>() );
+
+		Tap( page.CowW );
+		Assert.False( page.CowW.activeSelf );
+		Find( page.Such, 8 );
+	}
+
+	// J17: the eyes follow the touch; the mole drops and the item rides "Diamond"; the mountain's music follows its twinkle.
+	[Fact]
+	public void Page9EyesMoleAndMountain()
+	{
+		GameObject p = Page( 8 );
+		EyeController page = p.AddComponent<EyeController>();
+		page.Such = Button( "Such", 0, 0, p, p, "Btn_Such" ).gameObject;
+		page.SuchEffect = Obj( "Effect", 0, 0, p, false );
+		page.Mole = Button( "Mole", 0, 0, p, p, "Btn_Mole" ).gameObject;
+		page.Mole.transform.position = new Vector3( 0, 0, -1 );
+		page.Eyes = Obj( "Eyes", -20, 10, p ).transform;
+		page.SanAnimator = Obj( "San", 0, 0, p ).AddComponent<tk2dSpriteAnimator>();
+		page.SuchSound = Clip( "such" );
+		Button( "Mountain", 20, 10, p, p, "Btn_Mountain" );
+		Path( p, "Diamond", Vector3.zero, new Vector3( 10, -10, 0 ) );
+		_Game game = Obj( "Game", 0, 0, p ).AddComponent<_Game>();
+		game.Twinkle = Obj( "Twinkle", 0, 0, game.gameObject, false );
+		Audio( game.gameObject, Clip( "mountain", 10 ) );
+		Start();
+		Host.Press( -30, 10 );
+		Assert.True( page.Eyes.position.x < -20 );
+		Host.Release();
+		Assert.Equal( new Vector3( -20, 10, 0 ), page.Eyes.position );
+		Host.Tap( 0, 0 );
+		Host.Seconds( 1.1f );
+		Assert.Equal( -14f, page.Mole.transform.position.y, 3 );
+		Assert.Equal( new Vector3( 10, -10, 0 ), page.Such.transform.position );
+		Host.Tap( 20, 10 );
+		Assert.True( game.Twinkle.activeSelf && page.SanAnimator.Playing );
+		Host.Seconds( 1.5f );
+		Assert.False( game.audio.isPlaying );
+		Host.Seconds( 0.4f );
+		Assert.True( game.audio.isPlaying );
+		Find( page.Such, 9 );
+	}
+
+	// J18
+	[Fact]
+	public void Page10SkyFollowsTheRotation()
+	{
+		GameObject p = Page( 10 );
+		Stage10Manager page = p.AddComponent<Stage10Manager>();
+		page.Such = Button( "Such", 0, -10, p, p, "Btn_Such" ).gameObject;
+		page.EE = Obj( "EE", 0, 0, p, false );
+		page.Sky = Obj( "Sky", 0, 0, p, false );
+		page.SkyObj = Obj( "SkyObj", 0, 0, p ).transform;
+		Start();
+		page.SkyObj.rotation = Quaternion.Euler( 0, 0, -120 );
+		Host.Frames( 1 );
+		Assert.False( page.Sky.activeSelf );
+		page.SkyObj.rotation = Quaternion.Euler( 0, 0, 30 );
+		Host.Frames( 1 );
+		Assert.True( page.Sky.activeSelf );
+		Find( page.Such, 10 );
 	}
 }
