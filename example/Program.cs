@@ -52,6 +52,8 @@ public static class Program
 			+ Languages[ PlayerPrefs.GetInt( "language" ) ];
 		TitleManager title = UnityEngine.Object.FindObjectOfType( typeof( TitleManager ) ) as TitleManager;
 		if( title != null && title.CHI.audio.isPlaying ) line += ", voice " + title.CHI.audio.clip.name;
+		Loading loading = UnityEngine.Object.FindObjectOfType( typeof( Loading ) ) as Loading;
+		if( loading != null ) line += ", loading popup " + ( loading.Popup.activeSelf ? "open" : "closed" );
 		SceneManager scene = UnityEngine.Object.FindObjectOfType( typeof( SceneManager ) ) as SceneManager;
 		if( scene != null )
 		{

@@ -59,6 +59,7 @@ public class TitleTests : World
 		Tap( t.Story );
 		Assert.False( Icon.Shown );
 		Assert.True( Loading.inst.Popup.activeSelf );
+		Assert.Null( Application.loadedLevelName );
 		Host.Seconds( 0.6f );
 		Assert.Equal( "Story", Application.loadedLevelName );
 		Assert.True( Loading.inst != null );

@@ -120,8 +120,9 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)AddComponent( typeof( T ) ); }
 		public Component AddComponent( string className )
 		{
-			return AddComponent( AppDomain.CurrentDomain.GetAssemblies().SelectMany( a => a.GetTypes() )
-				.First( t => t.Name == className && typeof( Component ).IsAssignableFrom( t ) ) );
+			return AddComponent( typeof( Component ).Assembly.GetType( "UnityEngine." + className )
+				?? AppDomain.CurrentDomain.GetAssemblies().SelectMany( a => a.GetTypes() )
+					.First( t => t.Name == className && typeof( Component ).IsAssignableFrom( t ) ) );
 		}
 		Component AddComponent( Type type )
 		{
