@@ -188,21 +188,15 @@ public class iTween : MonoBehaviour
 	Vector3 PathPoint( float e )
 	{
 		float total = 0;
-		for( int i = 1; i < path.Length; i++ ) total += Distance( path[ i - 1 ], path[ i ] );
+		for( int i = 1; i < path.Length; i++ ) total += ( path[ i ] - path[ i - 1 ] ).magnitude;
 		float along = e * total;
 		for( int i = 1; i < path.Length; i++ )
 		{
-			float d = Distance( path[ i - 1 ], path[ i ] );
+			float d = ( path[ i ] - path[ i - 1 ] ).magnitude;
 			if( along <= d && d > 0 ) return Vector3.Lerp( path[ i - 1 ], path[ i ], along / d );
 			along -= d;
 		}
 		return path[ path.Length - 1 ];
-	}
-
-	static float Distance( Vector3 a, Vector3 b )
-	{
-		Vector3 d = b - a;
-		return (float)Math.Sqrt( d.x * d.x + d.y * d.y + d.z * d.z );
 	}
 
 	static float Ease( EaseType type, float p )
