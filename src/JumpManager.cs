@@ -35,6 +35,7 @@ public class JumpManager : MonoSingleton<JumpManager> {
 	
 	public GameObject MoveObj;
 	Vector3 MoveStartPos;
+	Vector3 CharacterStartPos;
 
 	void Start(){
 		Application.targetFrameRate = 60;
@@ -142,6 +143,7 @@ public class JumpManager : MonoSingleton<JumpManager> {
 		}
 		iTween.Stop(MoveObj);
 		MoveObj.transform.position = MoveStartPos;
+		CharacterObject.transform.position = CharacterStartPos;
 		// Parks the result panel off-screen so it drops back in with the bounce.
 		resultObj.transform.localPosition = new Vector3(-10,45,-50);
 		for(int i =0 ; i<ScoreView.Length;i++){
@@ -158,6 +160,7 @@ public class JumpManager : MonoSingleton<JumpManager> {
 		}
 		// Start position is captured before any tween runs so OnDisable can restore it.
 		MoveStartPos = MoveObj.transform.position;
+		CharacterStartPos = CharacterObject.transform.position;
 		Point = 0;
 		PlayTime = 0f;
 		CreateTime =0;

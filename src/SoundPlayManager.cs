@@ -207,6 +207,7 @@ public static class SoundPlayManager
                     // This destroys only the AudioSource component, not the object it sits on.
                     GameObject.Destroy(keySourceList[i]);
                     keySourceList.RemoveAt(i);
+                    continue;
                 }
                 i++;
             }

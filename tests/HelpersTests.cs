@@ -90,7 +90,9 @@ public class HelpersTests : World
 		Assert.False( show.Object_Show[ 0 ].activeSelf );
 		Assert.Equal( 5f, enter.transform.localPosition.x );
 		Assert.Null( spin.GetComponent<iTween>() );
+		enter.gameObject.SetActive( true );
 		Host.Seconds( 1.1f );
+		Assert.Equal( 5f, enter.transform.position.x );
 		Assert.False( fade.gameObject.activeSelf );
 		Assert.True( fade.UI.activeSelf );
 		Assert.Equal( 1f, fade.LoadingBG.color.a );

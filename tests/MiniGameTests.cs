@@ -75,6 +75,10 @@ public class MiniGameTests : World
 		Assert.Equal( Id( "0" ), game.ScoreView[ 0 ].spriteId );
 		Assert.False( game.resultObj.activeSelf );
 		Assert.Equal( "song", game.audio.clip.name );
+		Assert.Equal( -10f, runner.transform.position.x );
+		Host.Seconds( 1 );
+		Assert.Equal( -10f, shadow.transform.position.x );
+		Assert.True( game.Point > 0 );
 	}
 
 	// J30: the frog under the finger sounds and shows its pressed clip; sliding switches; letting go frees it.

@@ -381,7 +381,7 @@ public class PagesTests : World
 	[Fact]
 	public void Page10SkyFollowsTheRotation()
 	{
-		GameObject p = Page( 10 );
+		GameObject p = Page( 9 );
 		Stage10Manager page = p.AddComponent<Stage10Manager>();
 		page.Such = Button( "Such", 0, -10, p, p, "Btn_Such" ).gameObject;
 		page.EE = Obj( "EE", 0, 0, p, false );

@@ -29,13 +29,16 @@ public class SoundTests : World
 		Assert.True( done );
 
 		runner.StartCoroutine( SoundPlayManager.playClip( null, Clip( "long", 10 ), null ) );
+		AudioSource second = ( (System.Collections.Generic.List<AudioSource>)typeof( SoundPlayManager )
+			.GetField( "keySourceList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static ).GetValue( null ) )[ 2 ];
+		Assert.Equal( "long", second.clip.name );
 		SoundPlayManager.stopAllClip();
 		Assert.False( shared.isPlaying );
 		runner.StartCoroutine( SoundPlayManager.SourceRemover() );
 		Host.Seconds( 3.9f );
 		Assert.True( shared != null );
 		Host.Seconds( 0.2f );
-		Assert.True( shared == null );
+		Assert.True( shared == null && second == null );
 
 		music.volume = 0.8f;
 		bool faded = false;

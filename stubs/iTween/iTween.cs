@@ -165,9 +165,10 @@ public class iTween : MonoBehaviour
 	{
 		if( !begun ) Begin();
 		elapsed += step;
-		float p = time <= 0 ? 1f : Math.Min( 1f, elapsed / time );
+		bool done = elapsed >= time - 1e-5f;
+		float p = done ? 1f : elapsed / time;
 		Apply( forward ? p : 1f - p );
-		if( elapsed < time - 1e-5f ) return;
+		if( !done ) return;
 		if( loop == LoopType.none ) { RemoveNow(); return; }
 		elapsed = 0;
 		if( loop == LoopType.pingPong ) forward = !forward;
