@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Scene controller for the apple tree: tapping tree apples fills a three-slot basket, and the
-/// basket button flings its apples only once three taps have been counted.
+/// basket button flings its apples only once three apples are in it.
 /// </summary>
 public class AppleTreeManager : MonoBehaviour {
 	public GameObject Such;
@@ -106,10 +106,9 @@ public class AppleTreeManager : MonoBehaviour {
 			// while three or fewer such apples are picked before a reset.
 			Baguni_Apple[AppleNum].SetActive(true);
 			AppleNum++;
+			// j counts only apples put in the basket, and Btn_baguni compares it against 3.
+			j++;
 		}
-		// j counts every press, including the Tree_Apple1 apple and repeat taps, and Btn_baguni
-		// compares it against 3.
-		j++;
 	}
 	
 	IEnumerator Btn_baguni(){
@@ -165,6 +164,7 @@ public class AppleTreeManager : MonoBehaviour {
 	}
 	
 	void Btn_Such(){
+		Such.GetComponent<tk2dButton>().enabled = false;
 		Such.transform.parent = transform;
 		iTween.ScaleBy(Such, iTween.Hash("x", 2, "y", 2, "easetype", iTween.EaseType.linear));
 		iTween.MoveTo(Such, Vector3.forward * -18, 0.1f);

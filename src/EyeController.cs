@@ -103,6 +103,7 @@ public class EyeController : MonoBehaviour
 
 	void Btn_Such()
 	{
+		Such.GetComponent<tk2dButton>().enabled = false;
 		Such.transform.parent = transform;
 
 		iTween.ScaleBy( Such, iTween.Hash( 

@@ -157,6 +157,7 @@ public class GrapeManager : MonoBehaviour {
 	}
 	
 	void Btn_Such(){
+		Such.GetComponent<tk2dButton>().enabled = false;
 		Such.transform.parent = transform;
 		iTween.ScaleBy(Such, iTween.Hash("x", 1.5f, "y", 1.5f, "easetype", iTween.EaseType.linear));
 		iTween.MoveTo(Such, Vector3.forward * -18, 0.1f);

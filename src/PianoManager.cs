@@ -42,8 +42,8 @@ public class PianoManager : MonoBehaviour {
 		if(Input.GetMouseButtonUp(0)){
 			if(hitSound != null && hitSound.collider!=null && hitSound.GetComponent<FrogAni>()!=null){
 				hitSound.GetComponent<FrogAni>().isPlay = false;
-				hitSound = null;
 			}
+			hitSound = null;
 		}
 	}
 }

@@ -61,6 +61,12 @@ public class SceneManager : MonoBehaviour {
 		// iCurrentSceneNumber was already restored from "pageNum" in OnEnable, which runs before
 		// Start.
 		go_Scene[iCurrentSceneNumber].SetActive(true);  
+		// A resumed page gets the music and bird loop that NextScene starts on the way to it.
+		if(iCurrentSceneNumber > 0){
+			audio.clip = BGM[iCurrentSceneNumber < 3 ? iCurrentSceneNumber : iCurrentSceneNumber < 9 ? 2 : iCurrentSceneNumber - 6];
+			audio.Play();
+			BirdSource.Play();
+		}
 
 
 		DirectTapPluginAndroid.Starter start = new DirectTapPluginAndroid.Starter("YOUR_DIRECTTAP_APP_KEY"); //어플키를 통한 유저매칭

@@ -95,6 +95,7 @@ public class SkyManager : MonoBehaviour {
 	
 	
 	void Btn_Such(){
+		Such.GetComponent<tk2dButton>().enabled = false;
 		Such.transform.parent = transform;
 		iTween.ScaleBy(Such, iTween.Hash("x", 2,"y",2, "easetype", iTween.EaseType.linear));
 		iTween.MoveTo(Such, Vector3.forward * -6,0.1f);

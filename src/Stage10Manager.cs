@@ -34,6 +34,7 @@ public class Stage10Manager : MonoBehaviour {
 		/// Collecting makes the item grow, move to the front, and disappear two seconds later.
 		/// </summary>
 		void Btn_Such(){
+			Such.GetComponent<tk2dButton>().enabled = false;
 			
 			Such.transform.parent =transform;
 			iTween.ScaleBy(Such, iTween.Hash("x", 2f, "y", 2f, "easetype", iTween.EaseType.linear)); 

@@ -125,6 +125,7 @@ public class Stage1Manager : MonoBehaviour {
 				Bug.renderer.enabled = false;
 				Bug.GetComponent<tk2dButton>().enabled = false;
 				BugEye.gameObject.SetActive(true);
+				iTween.Stop(Bug);
 				Bug.transform.position = BugPosition;
 				buglife = 3;
 			}
@@ -162,6 +163,7 @@ public class Stage1Manager : MonoBehaviour {
 		}
 
 		void Btn_Such(){
+			Such.GetComponent<tk2dButton>().enabled = false;
 			Such.transform.parent =transform;
 			iTween.ScaleBy(Such, iTween.Hash("x", 2f, "y", 2f, "easetype", iTween.EaseType.linear)); 
 			iTween.MoveTo(Such, Vector3.forward * -18f, 0.1f);

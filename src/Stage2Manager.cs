@@ -50,6 +50,7 @@ public class Stage2Manager : MonoBehaviour {
 	}
 	
 	void Btn_Such(){
+		Such.GetComponent<tk2dButton>().enabled = false;
 		
 		iTween.Stop(Such);
 		Such.transform.parent =transform;

@@ -42,6 +42,7 @@ public class Stage3Manager : MonoBehaviour {
 		}
 
 		void Btn_Such(){
+			Such.GetComponent<tk2dButton>().enabled = false;
 			
 			Such.transform.parent =transform;
 			iTween.ScaleBy(Such, iTween.Hash("x", 2f, "y", 2f, "easetype", iTween.EaseType.linear)); 

@@ -26,7 +26,7 @@ public class Stage4Manager : MonoBehaviour {
 		
 							  if(Mountain.gameObject.transform.position.y < 5.5f){
 									Mountain.spriteId = Mountain.GetSpriteIdByName("4_mountain2");
-									audio.Play();
+									if(!audio.isPlaying) audio.Play();
 								}
 				}
 
@@ -38,7 +38,7 @@ public class Stage4Manager : MonoBehaviour {
 			
 								if(Mountain.gameObject.transform.position.y < 5.5f){
 									Mountain.spriteId = Mountain.GetSpriteIdByName("4_mountain2");
-									audio.Play();
+									if(!audio.isPlaying) audio.Play();
 								}
 						}
 				}
@@ -61,6 +61,7 @@ public class Stage4Manager : MonoBehaviour {
 		}
 
 		void Btn_Such(){
+			Such.GetComponent<tk2dButton>().enabled = false;
 			
 			Such.transform.parent =transform;
 			iTween.ScaleBy(Such, iTween.Hash("x", 2f, "y", 2f, "easetype", iTween.EaseType.linear)); 

@@ -32,6 +32,7 @@ public class StrawberryManager : MonoBehaviour {
 	private Vector3 NaviPosition;
 	private Vector3 GrassPosition;
 	private Vector3 PinglePosition;
+	private float GrassX;
 	
 	/// <summary>
 	/// Fixed at 3, so each Strawberry array may hold at most three items.
@@ -58,21 +59,23 @@ public class StrawberryManager : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// An exact float comparison: the reset runs only on frames where the grass sits at x == 9,
-		// which is not its 20 target, so it depends on the tween passing through exactly 9.
-		if(Grass.transform.position.x == 9){
+		// The reset runs on the frame the grass passes x 9, whichever way it moves.
+		if((GrassX < 9) != (Grass.transform.position.x < 9)){
 			Berry_init();
 		}
+		GrassX = Grass.transform.position.x;
 	}
 	
 	/// <summary>
-	/// Tapping CowW reveals the collectible, even if it was already found in this session.
+	/// Tapping CowW reveals the collectible, unless it was already found and destroyed.
 	/// </summary>
 	void Btn_CowW(){
 		StrawSource.clip = CowWSound;
 		StrawSource.Play();
 		CowW.SetActive(false);
-		Such.SetActive(true);
+		if(Such != null){
+			Such.SetActive(true);
+		}
 	}
 	
 	IEnumerator Btn_Berry1(){
@@ -220,6 +223,7 @@ public class StrawberryManager : MonoBehaviour {
 	}
 	
 	void Btn_Such(){
+		Such.GetComponent<tk2dButton>().enabled = false;
 		Such.transform.parent = transform;
 		iTween.ScaleBy(Such, iTween.Hash("x", 2,"y",2, "easetype", iTween.EaseType.linear));
 		iTween.MoveTo(Such, Vector3.forward * -6,0.1f);

@@ -138,6 +138,9 @@ public class PagesTests : World
 		Host.Frames( 1 );
 		Assert.Equal( Id( "4_mountain2" ), page.Mountain.spriteId );
 		Assert.True( p.audio.isPlaying );
+		object started = Field( p.audio, "startedAt" );
+		Host.Frames( 3 );
+		Assert.Equal( started, Field( p.audio, "startedAt" ) );
 		page.Mountain.transform.position = new Vector3( -20, 8, 0 );
 		Host.Frames( 1 );
 		Assert.Equal( Id( "4_mountain1" ), page.Mountain.spriteId );
@@ -191,7 +194,7 @@ public class PagesTests : World
 	}
 
 	[Fact]
-	public void Page5BasketMissesOnTwoTapsAndFourTaps()
+	public void Page5BasketMissesUntilThreeApplesAreInAndTheOtherAppleIsNoneOfThem()
 	{
 		AppleTreeManager page = Page5();
 		Tap( page.Tree_Apple[ 0 ] );
@@ -201,10 +204,9 @@ public class PagesTests : World
 		Tap( page.Tree_Apple[ 2 ] );
 		Tap( page.Tree_Apple[ 3 ] );
 		Host.Tap( 10, -10 );
+		Assert.Equal( "apple2", page.audio.clip.name );
 		Host.Seconds( 1 );
-		Assert.Equal( "apple3", page.audio.clip.name );
-		Assert.False( page.Such.activeSelf );
-		Assert.True( page.Baguni_Apple[ 0 ].activeSelf );
+		Assert.True( page.Such.activeSelf );
 	}
 
 	// J13: the eyes lean toward the touch and snap back; the worm comes out after 3 s.
@@ -288,9 +290,7 @@ public class PagesTests : World
 		Assert.Equal( new Vector3( 0, 10, 0 ), page.SkyObj[ 0 ].transform.position );
 	}
 
-	// J16: one berry set at a time, picked then eaten; the grass goes and comes back; Navi follows its path home.
-	[Fact]
-	public void Page8BerriesGrassNaviAndCow()
+	static StrawberryManager Page8()
 	{
 		GameObject p = Page( 7 );
 		StrawberryManager page = p.AddComponent<StrawberryManager>();
@@ -311,6 +311,15 @@ public class PagesTests : World
 		page.StrawSound = Clips( "straw", 3 );
 		page.CowWSound = Clip( "cow" );
 		Start();
+		return page;
+	}
+
+	// J16: one berry set at a time, picked then eaten; the grass goes and resets them, and comes back; Navi follows its path home.
+	[Fact]
+	public void Page8BerriesGrassNaviAndCow()
+	{
+		StrawberryManager page = Page8();
+		GameObject[][] sets = { page.Strawberry1, page.Strawberry2 };
 		Host.Tap( -30, -5 );
 		Assert.Equal( new Vector3( 5, -2, 8 ), sets[ 0 ][ 0 ].transform.position );
 		Host.Tap( -20, -5 );
@@ -324,6 +333,8 @@ public class PagesTests : World
 		Tap( page.Grass );
 		Host.Seconds( 0.6f );
 		Assert.Equal( new Vector3( 20, -14, 0 ), page.Grass.transform.position );
+		Assert.True( sets[ 0 ][ 0 ].activeSelf );
+		Assert.Equal( new Vector3( -20, 10, 0 ), sets[ 1 ][ 0 ].transform.position );
 		Tap( page.Grass );
 		Host.Seconds( 0.6f );
 		Assert.Equal( new Vector3( -20, -14, 0 ), page.Grass.transform.position );
@@ -339,6 +350,16 @@ public class PagesTests : World
 		Tap( page.CowW );
 		Assert.False( page.CowW.activeSelf );
 		Find( page.Such, 8 );
+	}
+
+	// J16: with the item found before, the cow only hides.
+	[Fact]
+	public void Page8CowAfterAnEarlierFind()
+	{
+		PlayerPrefs.SetInt( "Such_8", 1 );
+		StrawberryManager page = Page8();
+		Tap( page.CowW );
+		Assert.False( page.CowW.activeSelf );
 	}
 
 	// J17: the eyes follow the touch; the mole drops and the item rides "Diamond"; the mountain's music follows its twinkle.

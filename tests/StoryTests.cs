@@ -14,6 +14,8 @@ public class StoryTests : World
 		Host.Frames( 1 );
 		Assert.True( scene.go_Scene[ 3 ].activeSelf );
 		Assert.False( scene.go_Scene[ 0 ].activeSelf );
+		Assert.True( scene.audio.isPlaying && ( (AudioSource)Field( scene, "BirdSource" ) ).isPlaying );
+		Assert.Equal( "bgm2", scene.audio.clip.name );
 		Assert.True( scene.Text_KOR[ 0 ].activeSelf );
 		Assert.False( scene.Text_ENG[ 0 ].activeSelf );
 		Assert.Equal( 2, scene.Num );
@@ -92,6 +94,8 @@ public class StoryTests : World
 		Stage1Manager page = scene.go_Scene[ 0 ].GetComponent<Stage1Manager>();
 		foreach( tk2dButton cookie in page.Cookie ) Tap( cookie );
 		GameObject such = page.Such;
+		Tap( such );
+		Host.Seconds( 0.2f );
 		Tap( such );
 		Assert.True( page.EE.activeSelf );
 		Assert.True( Result.SuchObjects[ 0 ].activeSelf );

@@ -39,9 +39,11 @@ public abstract class World
 
 	protected static ResultManager Result { get { return EbookInterface.inst.manager_Result; } }
 
-	/// <summary>J19 on any page: the item found lights its slot, raises the score and is saved.</summary>
+	/// <summary>J19 on any page: the item found lights its slot, raises the score once however often it is tapped, and is saved.</summary>
 	protected static void Find( GameObject such, int n )
 	{
+		Tap( such );
+		Host.Seconds( 0.2f );
 		Tap( such );
 		Assert.True( Result.SuchObjects[ n - 1 ].activeSelf );
 		Assert.Equal( 1, Result.PointCount );

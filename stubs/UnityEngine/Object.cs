@@ -99,6 +99,7 @@ namespace UnityEngine
 
 		public void SetActive( bool value )
 		{
+			if( destroyed ) throw new MissingReferenceException( "The GameObject '" + name + "' has been destroyed but is still used." );
 			if( activeSelf == value ) return;
 			bool was = activeInHierarchy;
 			activeSelf = value;
@@ -399,5 +400,11 @@ namespace UnityEngine
 		{
 			rotation = Quaternion.AngleAxis( angle * 180f / Mathf.PI, axis ) * rotation;
 		}
+	}
+
+	// Thrown, as in Unity, when a destroyed object is still used.
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException( string message ) : base( message ) { }
 	}
 }
