@@ -28,7 +28,7 @@ public class AppleTreeManager : MonoBehaviour {
 	
 	public AudioClip[] Sound;
 	private int AppleNum = 0;
-	private int j;
+	private int BaguniNum;
 	
 	private float WormTime = 0;
 
@@ -106,13 +106,13 @@ public class AppleTreeManager : MonoBehaviour {
 			// while three or fewer such apples are picked before a reset.
 			Baguni_Apple[AppleNum].SetActive(true);
 			AppleNum++;
-			// j counts only apples put in the basket, and Btn_baguni compares it against 3.
-			j++;
+			// BaguniNum counts only apples put in the basket, and Btn_baguni compares it against 3.
+			BaguniNum++;
 		}
 	}
 	
 	IEnumerator Btn_baguni(){
-		if(j == 3){
+		if(BaguniNum == 3){
 			audio.clip = Sound[2];
 			audio.Play();
 			iTween.MoveTo(Baguni_Apple[0], iTween.Hash("x", -66, "y",43, "easetype", iTween.EaseType.linear, "time", 0.8f));
@@ -140,7 +140,7 @@ public class AppleTreeManager : MonoBehaviour {
 	}
 	
 	void Baguni_Init(){
-		j = 0;
+		BaguniNum = 0;
 		AppleNum = 0;
 		// Range(0,3) gives 0 to 2, so one of the first three tree slots shows the Tree_Apple1
 		// variant instead.

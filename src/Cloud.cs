@@ -22,9 +22,8 @@ public class Cloud : MonoBehaviour
 		else
 		{
 			gameObject.GetComponent<BoxCollider>().size = new Vector3( 10, 6, 0 );
-			int Random0to5 = Random.Range( 0, 5 );
 			gameObject.GetComponent<tk2dSprite>().spriteId =
-				gameObject.GetComponent<tk2dSprite>().GetSpriteIdByName( "" + Random0to5 );
+				gameObject.GetComponent<tk2dSprite>().GetSpriteIdByName( "" + Random.Range( 0, 5 ) );
 		}
 	}
 }
