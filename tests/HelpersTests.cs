@@ -6,7 +6,7 @@ public class HelpersTests : World
 {
 	public HelpersTests() { Camera(); }
 
-	// J22: each clip plays with its captions in turn, then they are cleared.
+	// Each clip plays with its captions in turn, then they are cleared.
 	[Fact]
 	public void CaptionsFollowTheNarration()
 	{
@@ -28,7 +28,7 @@ public class HelpersTests : World
 		Assert.Equal( "", text.text );
 	}
 
-	// J23: clips in order, each animating its object and then swapping in its change object; buttons off until the end.
+	// Clips in order, each animating its object and then swapping in its change object; buttons off until the end.
 	[Fact]
 	public void NarratedAnimationPlaysThenRestoresAndHides()
 	{
@@ -57,7 +57,7 @@ public class HelpersTests : World
 		Assert.Equal( 1f, sound.MoveObject[ 1 ].transform.localScale.x, 3 );
 	}
 
-	// J24: Show, StageEffect, FadeIn, Such_EE and _Back.
+	// Show, StageEffect, FadeIn, Such_EE and _Back.
 	[Fact]
 	public void SmallEffects()
 	{

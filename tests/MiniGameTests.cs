@@ -14,7 +14,7 @@ public class MiniGameTests : World
 		return go;
 	}
 
-	// J29: berries raise the score; the home image stops the background; the clear sound and result end the song; a new round starts clean.
+	// Berries raise the score; the home image stops the background; the clear sound and result end the song; a new round starts clean.
 	[Fact]
 	public void JumpGameRound()
 	{
@@ -81,7 +81,7 @@ public class MiniGameTests : World
 		Assert.True( game.Point > 0 );
 	}
 
-	// J30: the frog under the finger sounds and shows its pressed clip; sliding switches; letting go frees it.
+	// The frog under the finger sounds and shows its pressed clip; sliding switches; letting go frees it.
 	[Fact]
 	public void PianoFrogsFollowTheFinger()
 	{
@@ -120,7 +120,7 @@ public class MiniGameTests : World
 		return button;
 	}
 
-	// J31: a tap starts the next clip, looping, or stops it; the box pulses while it plays.
+	// A tap starts the next clip, looping, or stops it; the box pulses while it plays.
 	[Fact]
 	public void MusicBoxToggles()
 	{
@@ -142,7 +142,7 @@ public class MiniGameTests : World
 		Assert.Equal( "m1", player.audio.clip.name );
 	}
 
-	// J32: each tap plays the next clip once and starts the dance in turn; when the music ends they go home.
+	// Each tap plays the next clip once and starts the dance in turn; when the music ends they go home.
 	[Fact]
 	public void DjDancesWhileTheClipPlays()
 	{

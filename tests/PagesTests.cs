@@ -16,7 +16,7 @@ public class PagesTests : World
 		path.nodes = nodes;
 	}
 
-	// J9: the item shows after all six cookies; the bowl refills only then.
+	// The item shows after all six cookies; the bowl refills only then.
 	[Fact]
 	public void Page1CookiesShowTheItemAndTheBowlRefillsOnlyWhenAllAreEaten()
 	{
@@ -36,7 +36,7 @@ public class PagesTests : World
 		Assert.Equal( "bowl", ( (AudioSource)Field( page, "CookieSource" ) ).clip.name );
 	}
 
-	// J9: the eye brings the bug out, three taps send it back, and its eye blinks while it hides.
+	// The eye brings the bug out, three taps send it back, and its eye blinks while it hides.
 	[Fact]
 	public void Page1BugComesOutOnTheEyeAndHidesAfterThreeTaps()
 	{
@@ -59,7 +59,6 @@ public class PagesTests : World
 		Assert.True( page.BugEye.activeSelf );
 	}
 
-	// J10
 	[Fact]
 	public void Page2ItemDriftsTheBusSoundsOnceAndTheCloudSwaps()
 	{
@@ -97,7 +96,6 @@ public class PagesTests : World
 		Assert.True( suchOn == null );
 	}
 
-	// J11
 	[Fact]
 	public void Page3DoorOpensWithTheItemAndCloses()
 	{
@@ -117,7 +115,6 @@ public class PagesTests : World
 		Find( page.Such, 3 );
 	}
 
-	// J12
 	[Fact]
 	public void Page4CloudShowsTheItemAndTheMountainFollowsItsPlace()
 	{
@@ -171,7 +168,7 @@ public class PagesTests : World
 		return page;
 	}
 
-	// J13: three taps fill the basket; the basket flings them, resets and shows the item.
+	// Three taps fill the basket; the basket flings them, resets and shows the item.
 	[Fact]
 	public void Page5BasketFlingsAfterExactlyThreeTaps()
 	{
@@ -209,7 +206,7 @@ public class PagesTests : World
 		Assert.True( page.Such.activeSelf );
 	}
 
-	// J13: the eyes lean toward the touch and snap back; the worm comes out after 3 s.
+	// The eyes lean toward the touch and snap back; the worm comes out after 3 s.
 	[Fact]
 	public void Page5EyesFollowTheTouchAndTheWormComesOut()
 	{
@@ -223,7 +220,7 @@ public class PagesTests : World
 		Assert.True( page.Worm.gameObject.activeSelf );
 	}
 
-	// J14: a grape goes and its close-up zooms for a second; each bunch refills at its exact count.
+	// A grape goes and its close-up zooms for a second; each bunch refills at its exact count.
 	[Fact]
 	public void Page6GrapesAreEatenAndRefilled()
 	{
@@ -264,7 +261,7 @@ public class PagesTests : World
 		Find( page.Such, 6 );
 	}
 
-	// J15: each sky object flies off and the next comes in; after the last the item shows, once.
+	// Each sky object flies off and the next comes in; after the last the item shows, once.
 	[Fact]
 	public void Page7SkyObjectsCycleToTheItemOnce()
 	{
@@ -314,7 +311,7 @@ public class PagesTests : World
 		return page;
 	}
 
-	// J16: one berry set at a time, picked then eaten; the grass goes and resets them, and comes back; Navi follows its path home.
+	// One berry set at a time, picked then eaten; the grass goes and resets them, and comes back; Navi follows its path home.
 	[Fact]
 	public void Page8BerriesGrassNaviAndCow()
 	{
@@ -352,7 +349,7 @@ public class PagesTests : World
 		Find( page.Such, 8 );
 	}
 
-	// J16: with the item found before, the cow only hides.
+	// With the item found before, the cow only hides.
 	[Fact]
 	public void Page8CowAfterAnEarlierFind()
 	{
@@ -362,7 +359,7 @@ public class PagesTests : World
 		Assert.False( page.CowW.activeSelf );
 	}
 
-	// J17: the eyes follow the touch; the mole drops and the item rides "Diamond"; the mountain's music follows its twinkle.
+	// The eyes follow the touch; the mole drops and the item rides "Diamond"; the mountain's music follows its twinkle.
 	[Fact]
 	public void Page9EyesMoleAndMountain()
 	{
@@ -398,7 +395,6 @@ public class PagesTests : World
 		Find( page.Such, 9 );
 	}
 
-	// J18
 	[Fact]
 	public void Page10SkyFollowsTheRotation()
 	{

@@ -4,7 +4,7 @@ using static Scenes;
 
 public class PuzzleTests : World
 {
-	// J33: "Game" loads in the background while the flowers spin and light at 30, 50 and 70 %.
+	// "Game" loads in the background while the flowers spin and light at 30, 50 and 70 %.
 	[Fact]
 	public void LoadingPageLightsFlowersAsGameLoads()
 	{
@@ -26,7 +26,7 @@ public class PuzzleTests : World
 		Assert.Equal( "Game", Application.loadedLevelName );
 	}
 
-	// J34: opening fades in and removes the carried popup at once; back fades out, then the level's own popup loads "Story".
+	// Opening fades in and removes the carried popup at once; back fades out, then the level's own popup loads "Story".
 	[Fact]
 	public void PuzzleGameOpensAndGoesBackToStory()
 	{
@@ -51,7 +51,7 @@ public class PuzzleTests : World
 		Assert.True( own != null );
 	}
 
-	// J35: each collected piece shows a pooled sparkle beside it for one second.
+	// Each collected piece shows a pooled sparkle beside it for one second.
 	[Fact]
 	public void CollectedPiecesSparkleFromThePool()
 	{

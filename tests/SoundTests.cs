@@ -4,7 +4,7 @@ using static Scenes;
 
 public class SoundTests : World
 {
-	// J36: playClip with and without a completion call, stopClip, stopAllClip, fadeOut, fadeIn, SourceRemover, DestroySource.
+	// playClip with and without a completion call, stopClip, stopAllClip, fadeOut, fadeIn, SourceRemover, DestroySource.
 	[Fact]
 	public void SoundHelpers()
 	{

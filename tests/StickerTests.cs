@@ -46,7 +46,6 @@ public class StickerTests : World
 	Transform Held { get { return (Transform)Field( board, "mouseTarget" ); } }
 	string Bin { get { return board.Del_object.GetComponent<tk2dSpriteAnimator>().clipName; } }
 
-	// J25
 	[Fact]
 	public void EnteringClosesThePopupAndTheTitleButtonLeaves()
 	{
@@ -60,7 +59,7 @@ public class StickerTests : World
 		Assert.Null( Object.FindObjectOfType( typeof( Loading ) ) );
 	}
 
-	// J26: one copy per press, tagged by kind, with the click sound.
+	// One copy per press, tagged by kind, with the click sound.
 	[Fact]
 	public void PressingAStickerButtonMakesOneCopy()
 	{
@@ -79,7 +78,7 @@ public class StickerTests : World
 		Assert.False( Held.rigidbody.isKinematic );
 	}
 
-	// J27: the held sticker follows, turns and grows lower down; the bin opens under it and deletes it on release.
+	// The held sticker follows, turns and grows lower down; the bin opens under it and deletes it on release.
 	[Fact]
 	public void DraggingIntoTheBinDeletesAndElsewhereKeeps()
 	{
@@ -125,7 +124,7 @@ public class StickerTests : World
 		Assert.Equal( "play", Bin );
 	}
 
-	// J28: pages wrap both ways; the bar slides out to its stop and back, ignoring taps while it slides.
+	// Pages wrap both ways; the bar slides out to its stop and back, ignoring taps while it slides.
 	[Fact]
 	public void PagesWrapAndTheBarSlides()
 	{

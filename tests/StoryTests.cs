@@ -4,7 +4,6 @@ using Xunit;
 
 public class StoryTests : World
 {
-	// J5
 	[Fact]
 	public void StoryStartsAtTheSavedPageInTheStoredLanguage()
 	{
@@ -25,7 +24,7 @@ public class StoryTests : World
 		Assert.False( Loading.inst.Popup.activeSelf );
 	}
 
-	// J6: the music changes at pages 1, 2, 9 and 10; the last page hides the bar and shows the ad; Next there does nothing.
+	// The music changes at pages 1, 2, 9 and 10; the last page hides the bar and shows the ad; Next there does nothing.
 	[Fact]
 	public void NextTurnsThePagesAndChangesTheMusic()
 	{
@@ -50,7 +49,7 @@ public class StoryTests : World
 		Assert.Equal( 1, FullScreen.Shown );
 	}
 
-	// J7: the page is turned off and on, so its OnEnable runs again.
+	// The page is turned off and on, so its OnEnable runs again.
 	[Fact]
 	public void ReplayRestartsThePage()
 	{
@@ -63,7 +62,7 @@ public class StoryTests : World
 		Assert.Equal( Id( "_1_frame5" ), page.PuzzleFrame.spriteId );
 	}
 
-	// J8: home through the bar's title button; the page is saved, and a Story entered again opens there.
+	// Home through the bar's title button; the page is saved, and a Story entered again opens there.
 	[Fact]
 	public void TitleButtonGoesHomeAndTheStoryResumesAtTheSavedPage()
 	{
@@ -85,7 +84,7 @@ public class StoryTests : World
 		Assert.True( scene.go_Scene[ 2 ].activeSelf );
 	}
 
-	// J19 through page 1; the item stays gone when the page opens again.
+	// Through page 1: the found item stays gone when the page opens again.
 	[Fact]
 	public void AFoundItemIsCountedSavedAndStaysGone()
 	{
@@ -125,7 +124,7 @@ public class StoryTests : World
 		return Result;
 	}
 
-	// J20: digits, sprites and sound in the reading language; slots lit from the saved flags; the score kept on leaving.
+	// Digits, sprites and sound in the reading language; slots lit from the saved flags; the score kept on leaving.
 	[Fact]
 	public void ResultPageShowsTheScoreAndTheFoundSlots()
 	{
@@ -158,7 +157,7 @@ public class StoryTests : World
 		Assert.Equal( Id( "again_k" ), result.PointSprites[ 3 ].spriteId );
 	}
 
-	// J21: the bar sounds 0.5 s after the page starts; other apps open when installed, else their web page.
+	// The bar sounds 0.5 s after the page starts; other apps open when installed, else their web page.
 	[Fact]
 	public void ResultButtonsOpenTheOtherApps()
 	{
@@ -174,7 +173,7 @@ public class StoryTests : World
 		Assert.Equal( "com.quadatia.newpingle03", AppJumpManager.Opened );
 	}
 
-	// J8 from the result page's own title button.
+	// Going home from the result page's own title button.
 	[Fact]
 	public void ResultTitleButtonGoesHome()
 	{

@@ -5,7 +5,7 @@ using static Scenes;
 
 public class TitleTests : World
 {
-	// J1: the system language picks the voice, the sprites, the full-colour button and the stored language.
+	// The system language picks the voice, the sprites, the full-colour button and the stored language.
 	[Theory]
 	[InlineData( SystemLanguage.ChineseSimplified, 0, "c" )]
 	[InlineData( SystemLanguage.Korean, 2, "k" )]
@@ -31,7 +31,6 @@ public class TitleTests : World
 		Assert.True( Icon.Shown );
 	}
 
-	// J2
 	[Fact]
 	public void LanguageButtonsSwitchWhileTheTitleRuns()
 	{
@@ -49,7 +48,7 @@ public class TitleTests : World
 		Assert.Equal( Id( "_0_sticker_c" ), t.Sticker.spriteId );
 	}
 
-	// J3: online, the icon goes; the level loads once the popup is up.
+	// Online, the icon goes; the level loads once the popup is up.
 	[Fact]
 	public void StoryButtonOpensThePopupThenLoadsStory()
 	{
@@ -65,7 +64,7 @@ public class TitleTests : World
 		Assert.True( Loading.inst != null );
 	}
 
-	// J3: offline, the icon is left alone.
+	// Offline, the icon is left alone.
 	[Fact]
 	public void StickerButtonOfflineKeepsTheIcon()
 	{
@@ -77,7 +76,6 @@ public class TitleTests : World
 		Assert.Equal( "Sticker", Application.loadedLevelName );
 	}
 
-	// J4
 	[Fact]
 	public void TouchEffectsFollowTheHeldButtonAndNotouchFollowsMoreApps()
 	{

@@ -39,7 +39,7 @@ public abstract class World
 
 	protected static ResultManager Result { get { return EbookInterface.inst.manager_Result; } }
 
-	/// <summary>J19 on any page: the item found lights its slot, raises the score once however often it is tapped, and is saved.</summary>
+	/// <summary>On any page: the item found lights its slot, raises the score once however often it is tapped, and is saved.</summary>
 	protected static void Find( GameObject such, int n )
 	{
 		Tap( such );
