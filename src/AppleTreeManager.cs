@@ -28,7 +28,6 @@ public class AppleTreeManager : MonoBehaviour {
 	
 	public AudioClip[] Sound;
 	private int AppleNum = 0;
-	private int BaguniNum;
 	
 	private float WormTime = 0;
 
@@ -103,16 +102,15 @@ public class AppleTreeManager : MonoBehaviour {
 			audio.Play();
 			Tree_Apple[int.Parse(source.name)].gameObject.SetActive(false);
 			// AppleNum counts only Tree_Apple picks, so it stays below Baguni_Apple.Length only
-			// while three or fewer such apples are picked before a reset.
+			// while three or fewer such apples are picked before a reset. Btn_baguni compares it
+			// against 3.
 			Baguni_Apple[AppleNum].SetActive(true);
 			AppleNum++;
-			// BaguniNum counts only apples put in the basket, and Btn_baguni compares it against 3.
-			BaguniNum++;
 		}
 	}
 	
 	IEnumerator Btn_baguni(){
-		if(BaguniNum == 3){
+		if(AppleNum == 3){
 			audio.clip = Sound[2];
 			audio.Play();
 			iTween.MoveTo(Baguni_Apple[0], iTween.Hash("x", -66, "y",43, "easetype", iTween.EaseType.linear, "time", 0.8f));
@@ -140,7 +138,6 @@ public class AppleTreeManager : MonoBehaviour {
 	}
 	
 	void Baguni_Init(){
-		BaguniNum = 0;
 		AppleNum = 0;
 		// Range(0,3) gives 0 to 2, so one of the first three tree slots shows the Tree_Apple1
 		// variant instead.
